@@ -50,10 +50,14 @@ public class Loading : MonoBehaviour
         {
             LoadingFiller.fillAmount = asynchOperation.progress;
 
-            // Clears the flag once past half progress; nothing here shows an ad.
+            // Once past half progress, clears the flag and shows one interstitial.
             if (asynchOperation.progress > 0.5f&&ShowAds==true)
             {
                 ShowAds = false;
+                if (AdsManager.Instance)
+                {
+                    AdsManager.Instance.ShowInterstitial();
+                }
             }
 
             // Exact comparison relies on Unity reporting exactly 0.9 when a held load is ready.
