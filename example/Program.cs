@@ -1,4 +1,4 @@
-// The start: does the engine's part for src/'s scripts on the stand-ins in stubs/; builds each scene's objects, runs the frames and turns typed lines into button clicks.
+// The start: does the engine's part on the stand-ins in stubs/: builds each scene's objects, runs frames, turns typed lines into clicks.
 using System;
 using System.Globalization;
 using UnityEngine;
@@ -6,7 +6,7 @@ using UnityEngine.UI;
 
 public static class Program
 {
-    static string[] inspector = new string[0]; // [UnityGameId [chartboostAppID chartboostAppSignature]]
+    static string[] inspector; // [UnityGameId [chartboostAppID chartboostAppSignature]]
     public static Loading Loader;
     public static RewardedVideoTest WatchVideo;
 

@@ -1,4 +1,4 @@
-// Stand-in for Unity Ads (UnityEngine.Monetization and UnityEngine.Advertisements): serves no ads; its placements are ready once initialised with a game ID.
+// Stand-in for Unity Ads: serves no ads; its placements are ready once initialised with a game ID.
 using System;
 
 namespace UnityEngine.Monetization
@@ -31,7 +31,7 @@ namespace UnityEngine.Monetization
         public static void Initialize(string gameId, bool testMode)
         {
             initialized = gameId != "";
-            Debug.Log("Unity Ads initialised with game ID \"" + gameId + "\"" + (testMode ? " in test mode" : ""));
+            Debug.Log("Unity Ads initialised with game ID \"" + gameId + "\"");
         }
 
         public static bool IsReady(string placementId) { return initialized; }

@@ -21,10 +21,7 @@ public class Object
 
     public static void Destroy(Object obj) { obj.destroyed = true; }
 
-    public static void DontDestroyOnLoad(Object target)
-    {
-        (target as GameObject ?? ((Component)target).gameObject).kept = true;
-    }
+    public static void DontDestroyOnLoad(Object target) { ((Component)target).gameObject.kept = true; }
 }
 
 public class GameObject : Object
@@ -113,7 +110,7 @@ public static class Engine
     public const float Step = 0.1f;
     public static string[] buildScenes = new string[0];
     public static Action<string> SceneLoaded;
-    public static float time { get; private set; }
+    internal static float time;
     static int frame;
     internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
     internal static readonly List<AsyncOperation> loads = new List<AsyncOperation>();
