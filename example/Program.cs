@@ -14,7 +14,7 @@ public static class Program
     {
         inspector = args;
         Engine.buildScenes = new[] { "Assets/Scenes/Menu.unity", "Assets/Scenes/Gameplay.unity" };
-        Engine.SceneLoaded = scene => BuildScene();
+        Engine.SceneLoaded = () => BuildScene();
         BuildScene();
         Engine.Frame();
     }

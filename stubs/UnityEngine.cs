@@ -109,7 +109,7 @@ public static class Engine
 {
     public const float Step = 0.1f;
     public static string[] buildScenes = new string[0];
-    public static Action<string> SceneLoaded;
+    public static Action SceneLoaded;
     internal static float time;
     static int frame;
     internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
@@ -139,7 +139,7 @@ public static class Engine
         foreach (MonoBehaviour b in behaviours) if (!b.gameObject.kept) Object.Destroy(b.gameObject);
         string name = Path.GetFileNameWithoutExtension(buildScenes[index]);
         Debug.Log("Loaded scene " + name);
-        SceneLoaded?.Invoke(name);
+        SceneLoaded?.Invoke();
     }
 
     public static void Reset()
