@@ -94,9 +94,9 @@ public class AdsManager : MonoBehaviour
 
     void ShowAdWhenReady()
     {
-        // When the placement is not ready the call returns without showing anything or queueing a
-        // later attempt.
-        if (!Monetization.IsReady(interstitialPlacementId))
+        // When the placement is not ready or ads are removed, the call returns without showing
+        // anything or queueing a later attempt.
+        if (!Monetization.IsReady(interstitialPlacementId) || PlayerPrefs.GetString("RemoveAds").Equals("true"))
         {
             return;
         }

@@ -5,8 +5,7 @@ public class RewardedVideoTest : MonoBehaviour
 {
     public GameObject noVideoEffect;
     /// <summary>
-    /// Subscribes just before showing, so each click adds one handler; the handler removes itself
-    /// after any raised result.
+    /// Subscribes once just before showing; the handler removes itself after any raised result.
     /// </summary>
     public void watchVideoOnClick()
     {
@@ -14,6 +13,7 @@ public class RewardedVideoTest : MonoBehaviour
         {
             if (AdsManager.Instance.HasRewardedVideo())
             {
+                AdsManager.Instance.OnRewardedVideoCallBack -= AdsManager_Instance_OnRewardedVideoCallBack;
                 AdsManager.Instance.OnRewardedVideoCallBack += AdsManager_Instance_OnRewardedVideoCallBack;
                 AdsManager.Instance.ShowRewardedVideo(RewardType.Cash, 200);
                 
@@ -35,8 +35,7 @@ public class RewardedVideoTest : MonoBehaviour
 
             Debug.Log("Reward complete");
         }
-        // Unsubscribes only when a completed view raises the event, so skips and failures leave
-        // this handler attached.
+        // Skips and failures raise nothing; the next click removes the handler they leave.
         AdsManager.Instance.OnRewardedVideoCallBack -= AdsManager_Instance_OnRewardedVideoCallBack;
     }
 

@@ -54,6 +54,7 @@ public class AdsTests
     [InlineData("1234567", "app", "signature", "", "Chartboost shows")]
     [InlineData("1234567", "", "", "", "Unity Ads shows video")]
     [InlineData("1234567", "app", "signature", "true", null)]
+    [InlineData("1234567", "", "", "true", null)]
     [InlineData("", "", "", "", null)]
     public void InterstitialGoesToChartboostFirstThenToUnity(string gameId, string appId, string signature, string removeAds, string shown)
     {
