@@ -101,8 +101,7 @@ public class AdsManager : MonoBehaviour
             return;
         }
 
-        ShowAdPlacementContent ad = null;
-        ad = Monetization.GetPlacementContent(interstitialPlacementId) as ShowAdPlacementContent;
+        ShowAdPlacementContent ad = Monetization.GetPlacementContent(interstitialPlacementId) as ShowAdPlacementContent;
 
         if (ad != null)
         {
