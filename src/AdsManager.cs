@@ -70,7 +70,7 @@ public class AdsManager : MonoBehaviour
     {
         // Polls every half second until the banner placement reports ready; the coroutine runs
         // indefinitely if it never does.
-        while (!Advertisement.IsReady("banner"))
+        while (!Advertisement.IsReady(bannerPlacement))
         {
             yield return new WaitForSeconds(0.5f);
         }
@@ -120,7 +120,7 @@ public class AdsManager : MonoBehaviour
 
     public bool HasRewardedVideo()
     {
-        return Monetization.IsReady("rewardedVideo");
+        return Monetization.IsReady(placementId);
     }
 
 
